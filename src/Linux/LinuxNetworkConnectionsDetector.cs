@@ -38,9 +38,9 @@ namespace Telerik.NetworkConnections.Linux
                 for (var i = 1; i < executeLines.Length; i++)
                 {
                     var interfaceLine = executeLines[i];
-                    // Columns are split on double spaces: name, UUID, type and device. Names with
-                    // double spaces can shift the groups.
-                    Match match = Regex.Match(interfaceLine.Trim(), $@"^(.+)  (.+)  (.+)  (.+)$");
+                    // Columns are split on runs of two or more spaces: name, UUID, type and device.
+                    // Names with double spaces can shift the groups.
+                    Match match = Regex.Match(interfaceLine.Trim(), $@"^(.+?) {{2,}}(.+?) {{2,}}(.+?) {{2,}}(.+)$");
                     if (match.Success && match.Groups[3].Value != "loopback")
                     {
                         result.Add(
