@@ -28,19 +28,19 @@ namespace Telerik.NetworkConnections.Tests
         {
             var connection = TestHost.DetectConnection();
 
-            connection.SetProxySettings(Settings(true, "http://wpad.example.org/proxy.pac", "http.example.org"));
+            connection.SetProxySettings(Settings(true, "http://wpad.example.org/proxy.pac"));
             var pac = connection.GetCurrentProxySettings();
             Assert.True(pac.ProxyAutoConfigEnabled);
             Assert.False(pac.UseWebProxyAutoDiscovery);
             Assert.False(pac.HttpProxyEnabled);
             Assert.Equal("http://wpad.example.org/proxy.pac", pac.ProxyAutoConfigUrl);
 
-            connection.SetProxySettings(Settings(true, null, null));
+            connection.SetProxySettings(Settings(true, null));
             var discovery = connection.GetCurrentProxySettings();
             Assert.True(discovery.UseWebProxyAutoDiscovery);
             Assert.False(discovery.ProxyAutoConfigEnabled);
 
-            connection.SetProxySettings(Settings(false, null, "http.example.org"));
+            connection.SetProxySettings(Settings(false, null));
             var none = connection.GetCurrentProxySettings();
             connection.Dispose();
             Assert.False(none.UseWebProxyAutoDiscovery || none.ProxyAutoConfigEnabled || none.HttpProxyEnabled);
@@ -59,7 +59,7 @@ namespace Telerik.NetworkConnections.Tests
                 changed.Set();
             };
 
-            connection.SetProxySettings(Settings(false, null, null, true));
+            connection.SetProxySettings(Settings(false, null, true));
             TestHost.GSettings("set org.gnome.system.proxy.http port 3129");
             var wasReported = changed.Wait(40000);
             connection.Dispose();
@@ -68,11 +68,11 @@ namespace Telerik.NetworkConnections.Tests
             Assert.Equal("GSettings", reported.ConnectionFullName.Name);
         }
 
-        private static ProxySettings Settings(bool auto, string pacUrl, string httpHost, bool httpEnabled = false)
+        private static ProxySettings Settings(bool auto, string pacUrl, bool httpEnabled = false)
         {
             return new ProxySettings(
                 auto && pacUrl == null, auto && pacUrl != null, pacUrl, null,
-                httpEnabled, httpHost ?? "http.example.org", 3128,
+                httpEnabled, "http.example.org", 3128,
                 false, null, 0, false, null, 0, false, null, 0);
         }
     }
