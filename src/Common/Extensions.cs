@@ -40,6 +40,7 @@ namespace Telerik.NetworkConnections.Common
             string error = process.StandardError.ReadToEnd();
 
             process.WaitForExit();
+            process.Dispose();
 
             Logging.Logger.LogInformation("Script called from: " + callerName);
             if (!string.IsNullOrEmpty(originalResult))

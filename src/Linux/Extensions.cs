@@ -72,7 +72,7 @@ namespace Telerik.NetworkConnections.Linux
                 return null;
             }
 
-            var ignoredHosts = fiddlerIgnoredHosts.Split(Common.Constants.Semicolon);
+            var ignoredHosts = fiddlerIgnoredHosts.Split(Common.Constants.SplitSymbols, StringSplitOptions.RemoveEmptyEntries);
             // Each host becomes a double-quoted list item inside a single-quoted shell word, so
             // embedded single quotes are closed, escaped and reopened.
             var hostsWrittenAsStrings = ignoredHosts.Select(h => "\"" + h.Replace("'", "'\\''") + "\"");
