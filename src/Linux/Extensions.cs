@@ -9,7 +9,7 @@ namespace Telerik.NetworkConnections.Linux
         {
             // Strips gsettings' single quotes around string values, so "'manual'" becomes
             // "manual"; quotes inside values are removed too.
-            return str.Trim().Replace("'", string.Empty);
+            return str.Trim().Replace(Constants.StringDelimiter, string.Empty);
         }
 
         public static ushort ToPortUshort(this string str)
@@ -51,7 +51,7 @@ namespace Telerik.NetworkConnections.Linux
         {
             // gsettings prints an empty list as "[]" or "@as []"; both yield null, meaning no
             // bypass list.
-            if (gsettingsIgnoredHosts.Contains("[]") || string.IsNullOrEmpty(gsettingsIgnoredHosts))
+            if (gsettingsIgnoredHosts.Contains(Constants.EmptyArray) || string.IsNullOrEmpty(gsettingsIgnoredHosts))
             {
                 return null;
             }

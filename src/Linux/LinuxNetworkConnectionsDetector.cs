@@ -5,7 +5,7 @@ using System.Text.RegularExpressions;
 
 namespace Telerik.NetworkConnections.Linux
 {
-    [NetworkConnectionsDetectorExport("LINUX")]
+    [NetworkConnectionsDetectorExport(Constants.OSPlatformLinux)]
     public class LinuxNetworkConnectionsDetector : INetworkConnectionsDetector
     {
         public ISet<NetworkConnection> Detect()

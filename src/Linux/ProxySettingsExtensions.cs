@@ -8,7 +8,7 @@ namespace Telerik.NetworkConnections.Linux
             {
                 // Passes an explicit empty string, so gsettings clears the key instead of failing
                 // on a missing argument.
-                return "''";
+                return Constants.EmptyString;
             }
 
             return QuoteForBash(settings.HttpProxyHost);
@@ -18,7 +18,7 @@ namespace Telerik.NetworkConnections.Linux
         {
             if (string.IsNullOrEmpty(settings.HttpsProxyHost))
             {
-                return "''";
+                return Constants.EmptyString;
             }
 
             return QuoteForBash(settings.HttpsProxyHost);
@@ -28,7 +28,7 @@ namespace Telerik.NetworkConnections.Linux
         {
             if (string.IsNullOrEmpty(settings.FtpProxyHost))
             {
-                return "''";
+                return Constants.EmptyString;
             }
 
             return QuoteForBash(settings.FtpProxyHost);
@@ -38,7 +38,7 @@ namespace Telerik.NetworkConnections.Linux
         {
             if (string.IsNullOrEmpty(settings.SocksProxyHost))
             {
-                return "''";
+                return Constants.EmptyString;
             }
 
             return QuoteForBash(settings.SocksProxyHost);
@@ -48,7 +48,7 @@ namespace Telerik.NetworkConnections.Linux
         {
             if(string.IsNullOrEmpty(settings.ProxyAutoConfigUrl))
             {
-                return "''";
+                return Constants.EmptyString;
             }
 
             return QuoteForBash(settings.ProxyAutoConfigUrl);
@@ -76,7 +76,7 @@ namespace Telerik.NetworkConnections.Linux
             if(string.IsNullOrEmpty(settings.BypassHosts))
             {
                 // Writes an empty list so any earlier bypass entries are cleared.
-                return "[]";
+                return Constants.EmptyArray;
             }
 
             return settings.BypassHosts.ToBashArgumentBypassedHosts();
