@@ -60,9 +60,7 @@ namespace Telerik.NetworkConnections.Linux
 
             var splitChars = new char[] { ',', Common.Constants.Space };
             var parsedHostNames = gsettingsIgnoredHosts.Split(splitChars, StringSplitOptions.RemoveEmptyEntries).Select(h => h.Trim('\''));
-            var fiddlerStoredHostsString = string.Join(Common.Constants.Semicolon.ToString(), parsedHostNames);
-
-            return fiddlerStoredHostsString;
+            return string.Join(Common.Constants.Semicolon.ToString(), parsedHostNames);
         }
 
         public static string ToBashArgumentBypassedHosts(this string fiddlerIgnoredHosts)
@@ -76,8 +74,7 @@ namespace Telerik.NetworkConnections.Linux
             // Each host becomes a double-quoted list item inside a single-quoted shell word, so
             // embedded single quotes are closed, escaped and reopened.
             var hostsWrittenAsStrings = ignoredHosts.Select(h => "\"" + h.Replace("'", "'\\''") + "\"");
-            var hostsInBashFormat = "'[" + string.Join(", ", hostsWrittenAsStrings) + "]'";
-            return hostsInBashFormat;
+            return "'[" + string.Join(", ", hostsWrittenAsStrings) + "]'";
         }
     }
 }

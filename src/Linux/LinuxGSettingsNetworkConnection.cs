@@ -61,7 +61,7 @@ namespace Telerik.NetworkConnections.Linux
 
             var bypassHosts = splitIndividualSettings[10].ToFiddlerBypassedHosts();
 
-            var proxySettings = new ProxySettings(
+            return new ProxySettings(
                 useWebProxyAutoDiscovery, 
                 proxyAutoConfigEnabled,
                 proxyAutoConfigUrl,
@@ -78,8 +78,6 @@ namespace Telerik.NetworkConnections.Linux
                 isSocksProxyEnabled, 
                 splitIndividualSettings[6], 
                 splitIndividualSettings[7].ToPortUshort());
-
-            return proxySettings;
         }
 
         public override void SetProxySettings(ProxySettings proxySettings)
@@ -115,7 +113,7 @@ namespace Telerik.NetworkConnections.Linux
                 proxySettings.GetAutoConfigUrlIfPresent(),
                 proxySettings.GetBypassedHostsIfAny());
 
-            var changedSettings =  Common.Extensions.ExecuteBash(shellCommand);
+            Common.Extensions.ExecuteBash(shellCommand);
 
             // Resubscribes only when an HTTP or HTTPS proxy with a host was written; clearing the
             // proxy leaves changes unreported.

@@ -21,10 +21,9 @@ namespace Telerik.NetworkConnections.Linux
 
         public List<NetworkInterface> GetActiveNetworkInterfaces()
         {
-            var resultString = "nmcli connection show --active";
             // Trim assumes ExecuteBash never returns null; an empty output gives no lines and the
             // method returns null.
-            string executeResult = Common.Extensions.ExecuteBash(resultString).Trim();
+            string executeResult = Common.Extensions.ExecuteBash("nmcli connection show --active").Trim();
             string[] executeLines = executeResult?.Split(new string[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
 
             // The first line must be the nmcli column header; otherwise, or with no data rows, the
@@ -40,7 +39,7 @@ namespace Telerik.NetworkConnections.Linux
                     var interfaceLine = executeLines[i];
                     // Columns are split on runs of two or more spaces: name, UUID, type and device.
                     // Names with double spaces can shift the groups.
-                    Match match = Regex.Match(interfaceLine.Trim(), $@"^(.+?) {{2,}}(.+?) {{2,}}(.+?) {{2,}}(.+)$");
+                    Match match = Regex.Match(interfaceLine.Trim(), @"^(.+?) {2,}(.+?) {2,}(.+?) {2,}(.+)$");
                     if (match.Success && match.Groups[3].Value != "loopback")
                     {
                         result.Add(
@@ -60,8 +59,7 @@ namespace Telerik.NetworkConnections.Linux
 
         private bool IsGSettingsPresentOnSystem()
         {
-            var resultString = "gsettings --version";
-            string executeResult = Common.Extensions.ExecuteBash(resultString).Trim();
+            string executeResult = Common.Extensions.ExecuteBash("gsettings --version").Trim();
 
             return IsGSettingsVersionValid(executeResult);
         }
